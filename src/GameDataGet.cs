@@ -234,6 +234,7 @@ public class GameDataGet {
 		mapData.passTimeTarget=mapInfoSheet.passTimeTarget;
 		mapData.headShootTarget=mapInfoSheet.headShootTarget;
 		mapData.LevelId=mapInfoSheet.levelid;
+		mapData.mode=mapInfoSheet.mode;
 
 		return mapData;
 	}	
@@ -264,5 +265,6 @@ public class MapData
 	public int headShootTarget;
 	public int LevelId;
 	public int[] reward;
+	public GameMode mode;
 
 }

@@ -149,10 +149,9 @@ public class GamePanel : PanelBase<GamePanel> {
 
     public void UpdateTeamProgress( float pro)
     {
-        // Expects a value from 0 to 1 for the fill, yet prints the same value as a percent, so 0.5
-        // reads "1%".
+        // Expects a value from 0 to 1: 0.5 gives a fill of 0.5 and the text "50%".
         imgTeamProgress.fillAmount = pro;
-        txtTeamProgress.text = pro.ToString("0") + "%";
+        txtTeamProgress.text = (pro * 100).ToString("0") + "%";
     }
 
     public void HPBar(bool b) {

@@ -132,6 +132,7 @@ public class Map {
         this.PassTimeTarget = mp.passTimeTarget;
         this.HeadShootTarget = mp.headShootTarget;
         this.LevelId = mp.LevelId;
+        this.gameMode = mp.mode;
     }
 
 

@@ -1,0 +1,48 @@
+// Stand-in for the ParagonAI asset: the scene controller (target registry, AI noise). Not the asset's code.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace ParagonAI
+{
+    public class ControllerScript : MonoBehaviour
+    {
+        public static ControllerScript Instance;
+
+        public List<TargetScript> targets = new List<TargetScript>();
+        public int soundsCreated;
+        public Vector3 lastSoundPosition;
+
+        void Awake()
+        {
+            Instance = this;
+        }
+
+        void OnDestroy()
+        {
+            if (Instance == this)
+            {
+                Instance = null;
+            }
+        }
+
+        public void Register(TargetScript target)
+        {
+            if (!targets.Contains(target))
+            {
+                targets.Add(target);
+            }
+        }
+
+        public void Unregister(TargetScript target)
+        {
+            targets.Remove(target);
+        }
+
+        // Only recorded: no AI here reacts to noise.
+        public void CreateSound(Vector3 position, float radius, int[] teams)
+        {
+            soundsCreated++;
+            lastSoundPosition = position;
+        }
+    }
+}

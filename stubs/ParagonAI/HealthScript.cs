@@ -1,0 +1,49 @@
+// Stand-in for the ParagonAI asset: the AI's health (first-hit callback, death event, destroy). Not the asset's code.
+using UnityEngine;
+
+namespace ParagonAI
+{
+    public class HealthScript : DamageBase
+    {
+        public float health = 100f;
+        public BaseScript myAIBaseScript;
+        public System.Action onDamage; // Runs on the first hit, then is cleared.
+
+        private bool dead;
+
+        void Awake()
+        {
+            if (myAIBaseScript == null)
+            {
+                myAIBaseScript = GetComponent<BaseScript>();
+            }
+        }
+
+        public override void ApplyDamage(float damage, Vector3 attackDir, Vector3 attackerPos, Transform attacker, bool isPlayer, bool isExplosion)
+        {
+            if (dead)
+            {
+                return;
+            }
+            health -= damage;
+
+            if (onDamage != null)
+            {
+                System.Action handler = onDamage;
+                onDamage = null;
+                handler();
+            }
+
+            if (health <= 0)
+            {
+                dead = true;
+                if (myAIBaseScript != null && myAIBaseScript.AiDeth != null)
+                {
+                    TargetScript targetScript = myAIBaseScript.myTargetScript;
+                    myAIBaseScript.AiDeth(isPlayer, targetScript != null ? targetScript.myTeamID : 0);
+                }
+                Destroy(gameObject);
+            }
+        }
+    }
+}

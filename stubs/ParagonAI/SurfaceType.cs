@@ -1,0 +1,15 @@
+// Stand-in for the ParagonAI asset: surface materials. Not the asset's code.
+namespace ParagonAI
+{
+    public enum SurfaceType
+    {
+        Concrete,
+        Metal,
+        Wood,
+        Dirt,
+        Flesh,
+        Glass,
+        Water,
+        None
+    }
+}
