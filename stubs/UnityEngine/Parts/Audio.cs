@@ -1,0 +1,34 @@
+// Stand-in for the Unity engine: AudioClip and AudioSource (silent; only the state is kept). Not Unity's code.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public int samples { get; private set; }
+        public int channels { get; private set; }
+        public int frequency { get; private set; }
+        public float length => frequency > 0 ? (float)samples / frequency : 0f;
+
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) =>
+            new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+    }
+
+    public class AudioSource : Behaviour
+    {
+        bool m_Playing;
+
+        public AudioClip clip { get; set; }
+        public bool mute { get; set; }
+        public bool loop { get; set; }
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public float spatialBlend { get; set; }
+        public bool isPlaying => m_Playing && clip != null;
+
+        public void Play() { m_Playing = clip != null; }
+        public void Stop() { m_Playing = false; }
+        public void PlayOneShot(AudioClip clip) { }
+        public void PlayOneShot(AudioClip clip, float volumeScale) { }
+
+        void OnDisable() { m_Playing = false; }
+    }
+}
