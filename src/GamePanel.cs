@@ -149,9 +149,10 @@ public class GamePanel : PanelBase<GamePanel> {
 
     public void UpdateTeamProgress( float pro)
     {
-        // Expects a value from 0 to 1: 0.5 gives a fill of 0.5 and the text "50%".
+        // Expects a value from 0 to 1: 0.5 gives a fill of 0.5 and the text "50%". The last step of
+        // the respawn may pass 1, which still reads "100%".
         imgTeamProgress.fillAmount = pro;
-        txtTeamProgress.text = (pro * 100).ToString("0") + "%";
+        txtTeamProgress.text = (Mathf.Min(pro, 1f) * 100).ToString("0") + "%";
     }
 
     public void HPBar(bool b) {

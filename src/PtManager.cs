@@ -132,6 +132,8 @@ public class PtManager : MonoBehaviour
         obj.Y = LastImage.Y;
         LastImage.X = x;
         LastImage.Y = y;
+        ImageViews[obj.X][obj.Y] = obj;
+        ImageViews[x][y] = LastImage;
     }
     public void Move(Transform rect, Vector3 pos)
     {
