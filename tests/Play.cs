@@ -21,6 +21,16 @@ public static class Play
         EngineHost.Frame();
     }
 
+    // A new run of the game at scene: clean engine, the saved PlayerPrefs kept (as after a restart).
+    public static void Relaunch(string scene)
+    {
+        EngineHost.Reset();
+        Scenes.Register();
+        SceneManager.LoadScene(scene);
+        EngineHost.Frame();
+        EngineHost.Frame();
+    }
+
     // Menu, then the loading screen for the chosen map, until its Play scene has started.
     public static void Match(int mapId)
     {
