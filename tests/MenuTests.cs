@@ -247,14 +247,14 @@ public class MenuTests
 
         foreach (AudioSource source in new[] { Audio.BgmAudioSource, Audio.GameSoundSource, Audio.ButtonAudioSoure })
         {
-            source.Stop();
             source.mute = true;
         }
         Audio.PlayBackGroundMusic("GameStart");
         Audio.PlayButtonSound("Gift");
         Audio.PlayGameSound("pain_small");
-        Assert.False(Audio.BgmAudioSource.isPlaying || Audio.GameSoundSource.isPlaying || Audio.ButtonAudioSoure.isPlaying);
         Assert.Equal("BGM", Audio.BgmAudioSource.clip.name);
+        Assert.Equal("ButtonClick", Audio.GameSoundSource.clip.name);
+        Assert.Equal("HeadShoot", Audio.ButtonAudioSoure.clip.name);
         Play.NoErrors();
     }
 

@@ -15,7 +15,6 @@ namespace UnityEngine
                 Engine.EnabledChanged(this);
             }
         }
-        public bool isActiveAndEnabled => enabledFlag && go != null && go.activeInHierarchy;
         internal override bool IsOn => enabledFlag;
     }
 }

@@ -22,6 +22,5 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) => Coroutine.Stop(c => c.owner == this && c.method == methodName);
         public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(c => c.owner == this && c.routine == routine);
         public void StopCoroutine(Coroutine routine) => Coroutine.Stop(c => c == routine);
-        public void StopAllCoroutines() => Coroutine.Stop(c => c.owner == this);
     }
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
         static float s_TimeScale = 1f;
 
         public static float deltaTime { get; private set; } = Step;
-        public static float unscaledDeltaTime => Step;
         public static float time => (float)timeExact;
         public static float unscaledTime => (float)unscaledExact;
         public static float realtimeSinceStartup => (float)unscaledExact;

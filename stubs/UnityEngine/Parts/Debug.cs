@@ -6,9 +6,7 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Write(message); }
-        public static void LogWarning(object message) { Write(message); }
         public static void LogError(object message) { Write(message); }
-        public static void LogFormat(string format, params object[] args) { Write(string.Format(format, args)); }
 
         static void Write(object message)
         {

@@ -4,6 +4,5 @@ namespace UnityEngine.UI
     public class ScrollRect : Behaviour
     {
         public float horizontalNormalizedPosition { get; set; }
-        public float verticalNormalizedPosition { get; set; }
     }
 }

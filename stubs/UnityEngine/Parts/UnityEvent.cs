@@ -12,7 +12,6 @@ namespace UnityEngine.Events
         // Core's Instantiate copies this list so a clone's event does not share listeners.
         internal List<Delegate> listeners = new List<Delegate>();
 
-        public void RemoveAllListeners() { listeners.Clear(); }
         protected void Add(Delegate d) { if (d != null) listeners.Add(d); }
         protected void Remove(Delegate d) { listeners.RemoveAll(x => x.Equals(d)); }
         protected Delegate[] Snapshot() => listeners.ToArray();
