@@ -25,58 +25,16 @@ namespace ParagonAI
 
         public OnAIDeth AiDeth; // Raised once by the HealthScript when this AI dies.
 
-        void Awake()
-        {
-            if (healthScript == null)
-            {
-                healthScript = GetComponent<HealthScript>();
-            }
-            if (gunScript == null)
-            {
-                gunScript = GetComponentInChildren<GunScript>();
-            }
-            if (myTargetScript == null)
-            {
-                myTargetScript = GetComponent<TargetScript>();
-            }
-            if (animationScript == null)
-            {
-                animationScript = GetComponentInChildren<AnimationScript>();
-            }
-            if (healthScript != null && healthScript.myAIBaseScript == null)
-            {
-                healthScript.myAIBaseScript = this;
-            }
-            if (gunScript != null)
-            {
-                if (gunScript.myAIBaseScript == null)
-                {
-                    gunScript.myAIBaseScript = this;
-                }
-                if (gunScript.animationScript == null)
-                {
-                    gunScript.animationScript = animationScript;
-                }
-            }
-        }
-
         public void SetMyTarget(Transform target, Transform losTarget)
         {
             engaging = true;
             targetTransform = target;
-            if (gunScript != null)
-            {
-                gunScript.AssignTarget(target, losTarget);
-            }
+            gunScript.AssignTarget(target, losTarget);
         }
 
         public int[] GetEnemyIDsFromTargetObj()
         {
-            if (myTargetScript == null)
-            {
-                myTargetScript = GetComponent<TargetScript>();
-            }
-            return myTargetScript != null ? myTargetScript.enemyTeamsIDs : new int[0];
+            return myTargetScript.enemyTeamsIDs;
         }
     }
 }

@@ -9,20 +9,10 @@ namespace ParagonAI
         public static ControllerScript Instance;
 
         public List<TargetScript> targets = new List<TargetScript>();
-        public int soundsCreated;
-        public Vector3 lastSoundPosition;
 
         void Awake()
         {
             Instance = this;
-        }
-
-        void OnDestroy()
-        {
-            if (Instance == this)
-            {
-                Instance = null;
-            }
         }
 
         public void Register(TargetScript target)
@@ -38,11 +28,9 @@ namespace ParagonAI
             targets.Remove(target);
         }
 
-        // Only recorded: no AI here reacts to noise.
+        // No AI here reacts to noise.
         public void CreateSound(Vector3 position, float radius, int[] teams)
         {
-            soundsCreated++;
-            lastSoundPosition = position;
         }
     }
 }

@@ -5,14 +5,8 @@ namespace ParagonAI
 {
     public class CustomAIBehaviour : MonoBehaviour
     {
-        public BaseScript baseScript;
-
         public virtual void Initiate()
         {
-            if (baseScript == null)
-            {
-                baseScript = GetComponent<BaseScript>();
-            }
         }
 
         public virtual void AICycle()

@@ -11,14 +11,6 @@ namespace ParagonAI
 
         private bool dead;
 
-        void Awake()
-        {
-            if (myAIBaseScript == null)
-            {
-                myAIBaseScript = GetComponent<BaseScript>();
-            }
-        }
-
         public override void ApplyDamage(float damage, Vector3 attackDir, Vector3 attackerPos, Transform attacker, bool isPlayer, bool isExplosion)
         {
             if (dead)
@@ -37,10 +29,9 @@ namespace ParagonAI
             if (health <= 0)
             {
                 dead = true;
-                if (myAIBaseScript != null && myAIBaseScript.AiDeth != null)
+                if (myAIBaseScript.AiDeth != null)
                 {
-                    TargetScript targetScript = myAIBaseScript.myTargetScript;
-                    myAIBaseScript.AiDeth(isPlayer, targetScript != null ? targetScript.myTeamID : 0);
+                    myAIBaseScript.AiDeth(isPlayer, myAIBaseScript.myTargetScript.myTeamID);
                 }
                 Destroy(gameObject);
             }

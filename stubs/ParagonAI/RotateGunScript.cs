@@ -13,8 +13,8 @@ namespace ParagonAI
         // Points the gun's bulletSpawn at the gun's target, if it has one.
         public void UpdateRotateToAimGunS()
         {
-            GunScript gun = animationScript != null ? animationScript.gunScript : null;
-            if (gun != null && gun.bulletSpawn != null && gun.targetTransform != null)
+            GunScript gun = animationScript.gunScript;
+            if (gun.targetTransform != null)
             {
                 gun.bulletSpawn.LookAt(gun.targetTransform.position);
             }

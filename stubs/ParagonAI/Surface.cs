@@ -5,16 +5,8 @@ namespace ParagonAI
 {
     public class Surface : MonoBehaviour
     {
-        public SurfaceType surfaceType = SurfaceType.Concrete;
-        public DamageBase damageBase; // Defaults to a DamageBase on this object.
-
-        void Awake()
-        {
-            if (damageBase == null)
-            {
-                damageBase = GetComponent<DamageBase>();
-            }
-        }
+        public SurfaceType surfaceType;
+        public DamageBase damageBase;
 
         public SurfaceType GetSurface()
         {

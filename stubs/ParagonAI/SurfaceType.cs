@@ -6,10 +6,6 @@ namespace ParagonAI
         Concrete,
         Metal,
         Wood,
-        Dirt,
-        Flesh,
-        Glass,
-        Water,
-        None
+        Flesh
     }
 }

@@ -8,11 +8,9 @@ namespace ParagonAI
     public class TargetScript : MonoBehaviour
     {
         public int myTeamID;
-        public int[] alliedTeamsIDs = new int[0];
         public int[] enemyTeamsIDs = new int[0];
         public Transform eyeTransform; // Defaults to this transform.
         public Transform myLOSTarget; // Defaults to this transform.
-        public TargetScript noticedTarget; // The last target passed to NoticeATarget.
 
         // The registered targets whose team is an enemy team, in registration order.
         public List<TargetScript> enemyTargets
@@ -61,9 +59,9 @@ namespace ParagonAI
             ControllerScript.Instance.Register(this);
         }
 
+        // Noticing needs no memory here: SetMyTarget on the BaseScript engages.
         public void NoticeATarget(TargetScript target)
         {
-            noticedTarget = target;
         }
 
         void OnDestroy()
