@@ -8,8 +8,6 @@ public class MapMarker : MonoBehaviour
 {
     public static List<MapMarker> markers = new List<MapMarker>();
 
-    public GameObject icon;
-
     void Awake()
     {
         markers.Add(this);
@@ -18,10 +16,6 @@ public class MapMarker : MonoBehaviour
     public void OnDie()
     {
         markers.Remove(this);
-        if (icon != null)
-        {
-            icon.SetActive(false);
-        }
     }
 
     void OnDestroy()
