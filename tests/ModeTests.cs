@@ -52,15 +52,17 @@ public class ModeTests
     {
         Play.Match(0);
         Assert.IsType<AnnihilateControll>(GameMgr.Instance.gameControll);
-        Assert.Equal(3, Play.Team(2).Count);
-        Assert.Equal("0/3", Hud.txtKilled.text);
+        Assert.Equal(4, Play.Team(2).Count);
+        Assert.Equal("0/6", Hud.txtKilled.text);
         Play.Hit(Play.Team(2)[0], 10000);
-        Assert.Equal("1/3", Hud.txtKilled.text);
-        Assert.False(Ended);
+        Assert.Equal("1/6", Hud.txtKilled.text);
         EngineHost.Frame();
         Play.KillAll(2);
-        Assert.Equal("3/3", Hud.txtKilled.text);
-        AssertOver("胜利", "3/3");
+        Assert.Equal("4/6", Hud.txtKilled.text);
+        Assert.False(Ended);
+        Assert.True(EngineHost.RunUntil(() => Play.Team(2).Count == 2, 3));
+        Play.KillAll(2);
+        AssertOver("胜利", "6/6");
         Assert.Empty(Play.Team(2));
         Play.NoErrors();
     }
@@ -87,7 +89,11 @@ public class ModeTests
         Assert.False(Ended);
 
         Play.KillAll(2);
-        AssertOver("胜利", "4/4");
+        Assert.Equal("4/6", Hud.txtKilled.text);
+        Assert.Equal(2, Play.Team(2).Count);
+        Assert.False(Ended);
+        Play.KillAll(2);
+        AssertOver("胜利", "6/6");
         Play.NoErrors();
     }
 
@@ -114,7 +120,7 @@ public class ModeTests
     [Fact]
     public void Job13_LifeModeReplacesKillsUntilTimeOut()
     {
-        Play.Match(3);
+        Play.Match(4);
         Assert.IsType<LifeTimeControll>(GameMgr.Instance.gameControll);
         Tough();
         Assert.Equal(4, Play.Team(2).Count);
@@ -137,7 +143,7 @@ public class ModeTests
     [Fact]
     public void Job14_RescueModeHostageFollowsAndRoundIsWon()
     {
-        Play.Match(4);
+        Play.Match(3);
         Assert.IsType<RescueControll>(GameMgr.Instance.gameControll);
         Tough();
         Assert.Equal(4, Play.Team(2).Count);
@@ -162,7 +168,7 @@ public class ModeTests
     public void Rescue_NeedsHostageAndAllKills()
     {
         // Secure hostage, killTarget kills: not yet won.
-        Play.Match(4);
+        Play.Match(3);
         Tough();
         Rescue();
         Play.Hit(Play.Team(2)[0], 10000);
@@ -174,7 +180,7 @@ public class ModeTests
         Play.NoErrors();
 
         // Every enemy dead without the hostage: the round goes on; a dead hostage loses it.
-        Play.Match(4);
+        Play.Match(3);
         Tough();
         Play.KillAll(2);
         Assert.Equal("4/4", Hud.txtKilled.text);
@@ -191,7 +197,8 @@ public class ModeTests
         Play.Match(1);
         Tough();
         Play.KillAll(2);
-        Assert.Equal("4/4", Hud.txtKilled.text);
+        Play.KillAll(2);
+        Assert.Equal("6/6", Hud.txtKilled.text);
         EngineHost.Run(1);
         Assert.False(Ended);
 
@@ -214,7 +221,7 @@ public class ModeTests
         Assert.True(BombBar.activeSelf);
         Assert.True(Hud.imgBombProgress.fillAmount > kept);
         Assert.True(EngineHost.RunUntil(() => Ended, 2.1f));
-        AssertOver("胜利", "4/4");
+        AssertOver("胜利", "6/6");
         Play.NoErrors();
     }
 

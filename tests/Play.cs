@@ -67,6 +67,16 @@ public static class Play
         }
     }
 
+    // Kills each wave as it comes until the round ends.
+    public static void KillWaves()
+    {
+        while (!GameMgr.Instance.gameControll.gameover)
+        {
+            Assert.True(EngineHost.RunUntil(() => Team(2).Count > 0, 3));
+            KillAll(2);
+        }
+    }
+
     public static void NoErrors()
     {
         Assert.DoesNotContain(EngineHost.Log, line => line.Contains("Exception"));

@@ -36,17 +36,16 @@ public class RoundTests
         Play.Match(0);
         EngineHost.Run(1.05f);
         Assert.Equal("01:59", Hud.txtTime.text);
-        Play.KillAll(2);
-        Assert.True(Round.gameover);
+        Play.KillWaves();
         Assert.True(Over.UIGameObject.activeSelf);
         Assert.Equal("胜利", Over.txtResult.text);
-        Assert.Equal("3/3", Over.txtKilled.text);
+        Assert.Equal("6/6", Over.txtKilled.text);
         Assert.Equal(1, PlayerPrefs.GetInt(Map.CONST_KILLED_FINISH + 0));
         Assert.Equal(1, PlayerPrefs.GetInt(Map.CONST_TIME_FINISH + 0));
         Assert.Equal(0, PlayerPrefs.GetInt(Map.CONST_LOCKED + 1, 1));
         Assert.False(MapManager.Instance.mapList[1].Locked);
         int coins = int.Parse(Over.txtCoins.text);
-        Assert.InRange(coins, 3 * 4 + 100, 3 * 4 + 199);
+        Assert.InRange(coins, 6 * 4 + 100, 6 * 4 + 199);
         Over.btnCollect.onClick.Invoke();
         EngineHost.Frame();
         EngineHost.Frame();
@@ -119,7 +118,6 @@ public class RoundTests
         Assert.Equal("-25", shown.text);
         EngineHost.Run(0.5f);
         Assert.False(shown.gameObject.activeSelf);
-        Round.enemyNum = 5; // no Kill map in the data needs more than one wave
         Play.KillAll(2);
         Assert.False(Round.gameover);
         Assert.True(Hud.imgWave.gameObject.activeSelf);
@@ -213,7 +211,7 @@ public class RoundTests
         Play.Hit(Play.Team(2)[0], 10000);
         Assert.True(EngineHost.RunUntil(() => Round.gameover, 1.1f));
         Assert.Equal("失败", Over.txtResult.text);
-        Assert.Equal("1/3", Over.txtKilled.text);
+        Assert.Equal("1/6", Over.txtKilled.text);
         Assert.Equal("02:01/01:30", Over.txtTime.text);
         Assert.Equal((1 * 4 + 2 * 13).ToString(), Over.txtCoins.text);
         Assert.True(MapManager.Instance.mapList[1].Locked);
@@ -223,31 +221,51 @@ public class RoundTests
         Play.NoErrors();
     }
 
-    [Fact] // A win adds the base reward; each goal flag follows its own goal; the last map's win unlocks nothing.
-    public void Rounds_WinRewardGoalFlagsAndLastMap()
+    [Fact] // A win adds the base reward; each goal flag follows its own goal.
+    public void Rounds_WinRewardAndGoalFlags()
     {
         Play.Match(0);
         Round.headShootNum = 1;
-        Round.allSecond = 91; // one second past passTimeTarget
-        Play.KillAll(2);
+        Round.allSecond = 89; // the second wave's two seconds take it one past passTimeTarget
+        Play.KillWaves();
         Assert.Equal("胜利", Over.txtResult.text);
         Assert.Equal("1/1", Over.txtHeadShoot.text);
-        Assert.InRange(int.Parse(Over.txtCoins.text) - (3 * 4 + 13), 100, 199);
+        Assert.InRange(int.Parse(Over.txtCoins.text) - (6 * 4 + 13), 100, 199);
         Assert.Equal(1, PlayerPrefs.GetInt(Map.CONST_KILLED_FINISH + 0));
         Assert.Equal(1, PlayerPrefs.GetInt(Map.CONST_HEADSHOOT_FINISH + 0));
         Assert.False(PlayerPrefs.HasKey(Map.CONST_TIME_FINISH + 0));
         Play.NoErrors();
+    }
 
-        Play.Match(4);
-        Play.Player.position = EngineHost.FindAll<Hostage>()[0].transform.position;
-        EngineHost.Frame();
-        Play.KillAll(2);
-        Assert.Equal("胜利", Over.txtResult.text);
-        for (int i = 1; i < 5; i++)
+    [Fact] // From the menu's tiles, winning Kill, Bomb, Team and Rescue in turn unlocks each next map up to Life.
+    public void Rounds_WinningEachMapInTurnUnlocksTheNext()
+    {
+        Play.Start("Menu");
+        for (int i = 0; i < 4; i++)
         {
-            Assert.True(MapManager.Instance.mapList[i].Locked);
-            Assert.False(PlayerPrefs.HasKey(Map.CONST_LOCKED + i));
+            Assert.True(MenuPanel.Instance.mapItems[i + 1].locked.activeSelf);
+            MenuPanel.Instance.mapItems[i].clikc.onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => Play.Scene.StartsWith("Play"), 10));
+            EngineHost.Frame();
+            Health.maxHP = Health.CurrentHP = 100000;
+            if (Round is BombModeControll)
+            {
+                Play.Player.position = EngineHost.FindAll<BombObject>()[0].transform.position;
+                EngineHost.Run(3.1f);
+            }
+            if (Round is RescueControll)
+            {
+                Play.Player.position = EngineHost.FindAll<Hostage>()[0].transform.position;
+                EngineHost.Frame();
+            }
+            Play.KillWaves();
+            Assert.Equal("胜利", Over.txtResult.text);
+            Over.btnCollect.onClick.Invoke();
+            Assert.True(EngineHost.RunUntil(() => Play.Scene == "Menu", 1));
+            EngineHost.Frame();
+            Assert.False(MenuPanel.Instance.mapItems[i + 1].locked.activeSelf);
         }
+        Assert.Equal(GameMode.Life, MapManager.Instance.mapList[4].Mode);
         Play.NoErrors();
     }
 }
