@@ -16,12 +16,6 @@ public class ModeTests
     static GameObject BombBar => Hud.imgBombProgress.transform.parent.gameObject;
     static GameObject TeamBar => Hud.imgTeamProgress.transform.parent.gameObject;
 
-    // The player can't die while the test plays.
-    static void Tough()
-    {
-        GameMgr.Instance.healthController.maxHP = GameMgr.Instance.healthController.CurrentHP = 100000;
-    }
-
     static void Drag(Vector2 dir)
     {
         TouchMove.Instance.OnPointerDown(new PointerEventData { position = Vector2.zero });
@@ -72,7 +66,7 @@ public class ModeTests
     {
         Play.Match(1);
         Assert.IsType<BombModeControll>(GameMgr.Instance.gameControll);
-        Tough();
+        Play.Tough();
         BombObject bomb = Bomb;
         MapMarker marker = bomb.GetComponent<MapMarker>();
         Assert.Contains(bomb.transform.position, new[] { new Vector3(0, 0, 5), new Vector3(5, 0, 0) });
@@ -122,7 +116,7 @@ public class ModeTests
     {
         Play.Match(4);
         Assert.IsType<LifeTimeControll>(GameMgr.Instance.gameControll);
-        Tough();
+        Play.Tough();
         Assert.Equal(4, Play.Team(2).Count);
         Assert.Equal("0", Hud.txtKilled.text);
         Play.KillAll(2);
@@ -145,7 +139,7 @@ public class ModeTests
     {
         Play.Match(3);
         Assert.IsType<RescueControll>(GameMgr.Instance.gameControll);
-        Tough();
+        Play.Tough();
         Assert.Equal(4, Play.Team(2).Count);
         Assert.Equal("0/4", Hud.txtKilled.text);
         Hostage h = Rescue();
@@ -169,7 +163,7 @@ public class ModeTests
     {
         // Secure hostage, killTarget kills: not yet won.
         Play.Match(3);
-        Tough();
+        Play.Tough();
         Rescue();
         Play.Hit(Play.Team(2)[0], 10000);
         EngineHost.Frame();
@@ -181,7 +175,7 @@ public class ModeTests
 
         // Every enemy dead without the hostage: the round goes on; a dead hostage loses it.
         Play.Match(3);
-        Tough();
+        Play.Tough();
         Play.KillAll(2);
         Assert.Equal("4/4", Hud.txtKilled.text);
         EngineHost.Run(1);
@@ -195,7 +189,7 @@ public class ModeTests
     public void Bomb_NeedsBombClearedAndKeepsProgress()
     {
         Play.Match(1);
-        Tough();
+        Play.Tough();
         Play.KillAll(2);
         Play.KillAll(2);
         Assert.Equal("6/6", Hud.txtKilled.text);

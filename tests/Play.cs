@@ -67,6 +67,12 @@ public static class Play
         }
     }
 
+    // The player can't die while the test plays.
+    public static void Tough()
+    {
+        GameMgr.Instance.healthController.maxHP = GameMgr.Instance.healthController.CurrentHP = 100000;
+    }
+
     // Kills each wave as it comes until the round ends.
     public static void KillWaves()
     {

@@ -247,7 +247,7 @@ public class RoundTests
             MenuPanel.Instance.mapItems[i].clikc.onClick.Invoke();
             Assert.True(EngineHost.RunUntil(() => Play.Scene.StartsWith("Play"), 10));
             EngineHost.Frame();
-            Health.maxHP = Health.CurrentHP = 100000;
+            Play.Tough();
             if (Round is BombModeControll)
             {
                 Play.Player.position = EngineHost.FindAll<BombObject>()[0].transform.position;
