@@ -241,8 +241,8 @@ public class GameControll
 
         args.killedFinish = args.killedNum >= args.killedTarget;
         args.headShootFinish = args.headShootNum >= args.headTarget;
-        // The time goal is met when the elapsed seconds are within passTimeTarget.
-        args.timeFinish = args.time <= args.timeTarget;
+        // The time goal is met when a won round's elapsed seconds are within passTimeTarget.
+        args.timeFinish = isWin && args.time <= args.timeTarget;
 
         if(args.timeFinish)
         {

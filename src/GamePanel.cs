@@ -74,7 +74,7 @@ public class GamePanel : PanelBase<GamePanel> {
 	public void Hit(Vector3 dir) {
 		// Turns the world hit direction into the player's frame and projects it onto the screen
 		// plane, with z mapped to up.
-		dir = GameMgr.Instance.playerCol.transform.rotation * dir;
+		dir = Quaternion.Inverse (GameMgr.Instance.playerCol.transform.rotation) * dir;
 		Vector2 _dir;
 		_dir.x = dir.x;
 		_dir.y = dir.z;
@@ -194,7 +194,8 @@ public class GamePanel : PanelBase<GamePanel> {
 
 	IEnumerator MoveTextWave() {
 		Vector3 formPos =imgWave.rectTransform.position;
-		// Moves 854 units right over 2 seconds at half speed, then starts spawning the next wave.
+		// Moves 854 units right over 2 seconds at half speed, goes back for the next banner, then
+		// starts spawning the next wave.
 		Vector3 toPos = new Vector3 (formPos.x + 854,formPos.y,formPos.z);
 		float t = 0;
 		while (t < 1f) {
@@ -202,6 +203,7 @@ public class GamePanel : PanelBase<GamePanel> {
 			imgWave.rectTransform.position = Vector3.Lerp (formPos,toPos, t);
 			yield return 1f;
 		}
+		imgWave.rectTransform.position = formPos;
 		imgWave.gameObject.SetActive (false);
 		GameMgr.Instance.gameControll.PlayingSpawn ();
 	}

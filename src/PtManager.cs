@@ -79,6 +79,29 @@ public class PtManager : MonoBehaviour
             obj.Iint(theId);
             btns[i] = obj;
         }
+        // Only a deal whose tiles 1 to 8 hold an even number of inversions in reading order can be
+        // solved, so an odd deal swaps the ids of its first two tiles that are not the gap.
+        int inversions = 0;
+        for (int i = 0; i < 9; i++)
+        {
+            for (int j = i + 1; j < 9; j++)
+            {
+                if (btns[i].Id != 9 && btns[j].Id != 9 && btns[i].Id > btns[j].Id)
+                {
+                    inversions++;
+                }
+            }
+        }
+        if (inversions % 2 == 1)
+        {
+            int a = btns[0].Id == 9 ? 1 : 0;
+            int b = btns[a + 1].Id == 9 ? a + 2 : a + 1;
+            int id = btns[a].Id;
+            btns[a].Id = btns[b].Id;
+            btns[b].Id = id;
+            btns[a].t.text = btns[a].Id.ToString();
+            btns[b].t.text = id.ToString();
+        }
         Init();
         // The value 1e10 marks that no best time has been recorded yet.
         bestTimer = PlayerPrefs.GetFloat("bestTime", 1e+10f);

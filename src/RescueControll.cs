@@ -82,7 +82,7 @@ public class RescueControll: GameControll
 
     /// <summary>
     /// Called for every death passed to SetAIGrade. Winning needs both the kill count and a rescued
-    /// hostage, so killing everyone before the rescue does not end the match.
+    /// hostage, so killing everyone before the rescue ends the match only at the rescue.
     /// </summary>
     void AiDeth(bool isPlayerkilled, int team)
     {
@@ -115,6 +115,11 @@ public class RescueControll: GameControll
     public void OnRescue()
     {
         AudioSourceManager.Instance.PlayButtonSound("FollowMe");
+        if (killedNum >= enemyNum)
+        {
+            isWin = true;
+            GameOver();
+        }
     }
      
     /// <summary>

@@ -171,17 +171,20 @@ public class ModeTests
         EngineHost.Frame();
         Assert.Equal("2/4", Hud.txtKilled.text);
         Assert.False(Ended);
+        // A dead hostage loses the round.
+        Hostage.ApplyDamage(101, Vector3.forward, Play.Player.position, Play.Player, true, false);
+        AssertOver("失败", "2/4");
         Play.NoErrors();
 
-        // Every enemy dead without the hostage: the round goes on; a dead hostage loses it.
+        // Every enemy dead without the hostage: the round goes on until the rescue wins it.
         Play.Match(3);
         Play.Tough();
         Play.KillAll(2);
         Assert.Equal("4/4", Hud.txtKilled.text);
         EngineHost.Run(1);
         Assert.False(Ended);
-        Hostage.ApplyDamage(101, Vector3.forward, Play.Player.position, Play.Player, true, false);
-        AssertOver("失败", "4/4");
+        Rescue();
+        AssertOver("胜利", "4/4");
         Play.NoErrors();
     }
 

@@ -56,6 +56,20 @@ public class PuzzleTests
         Assert.Equal(best.ToString(), PtManager.Instance.txtCurrent.text);
         Deal(OneMoveSeed);
         Assert.Equal(best.ToString(), PtManager.Instance.txtBest.text);
+
+        // Every deal can be solved: tiles 1 to 8 in reading order hold an even number of inversions.
+        for (int seed = 0; seed < 20; seed++)
+        {
+            Deal(seed);
+            var order = new System.Collections.Generic.List<int>();
+            for (int i = 0; i < 9; i++)
+                if (At(i % 3, i / 3) != null) order.Add(At(i % 3, i / 3).Id);
+            int inversions = 0;
+            for (int a = 0; a < 8; a++)
+                for (int b = a + 1; b < 8; b++)
+                    if (order[a] > order[b]) inversions++;
+            Assert.Equal(0, inversions % 2);
+        }
         Play.NoErrors();
     }
 

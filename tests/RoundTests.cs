@@ -70,6 +70,8 @@ public class RoundTests
         Assert.Equal(0f, Health.CurrentHP);
         Assert.True(Over.UIGameObject.activeSelf);
         Assert.Equal("失败", Over.txtResult.text);
+        Assert.InRange(Round.allSecond, 1, Round.passTimeTarget);
+        Assert.False(PlayerPrefs.HasKey(Map.CONST_TIME_FINISH + 0));
         string clock = Hud.txtTime.text;
         Round.ResPlayerByVideo();
         Assert.False(Over.UIGameObject.activeSelf);
@@ -78,6 +80,11 @@ public class RoundTests
         Assert.Equal(1f, Hud.imgHp.fillAmount);
         EngineHost.Run(1.05f);
         Assert.NotEqual(clock, Hud.txtTime.text);
+
+        // A shot from straight ahead of a player turned to face +x points the hit indicator up.
+        Play.Player.rotation = Quaternion.Euler(0, 90, 0);
+        Health.BulletDamage(1, Vector3.right);
+        Assert.True(Vector3.Distance(Vector3.up, Hud.HitDir.transform.up) < 0.01f);
         Play.NoErrors();
     }
 
@@ -118,6 +125,7 @@ public class RoundTests
         Assert.Equal("-25", shown.text);
         EngineHost.Run(0.5f);
         Assert.False(shown.gameObject.activeSelf);
+        Vector3 banner = Hud.imgWave.rectTransform.position;
         Play.KillAll(2);
         Assert.False(Round.gameover);
         Assert.True(Hud.imgWave.gameObject.activeSelf);
@@ -125,6 +133,7 @@ public class RoundTests
         Assert.Empty(Play.Team(2));
         EngineHost.Run(2.1f);
         Assert.False(Hud.imgWave.gameObject.activeSelf);
+        Assert.Equal(banner, Hud.imgWave.rectTransform.position);
         Assert.Equal(2, Play.Team(2).Count);
         Play.NoErrors();
     }
