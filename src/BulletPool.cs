@@ -47,8 +47,8 @@ public class BulletPool : MonoBehaviour {
 
         if(go == null)
         {
-            // When every bullet is active, the oldest one is destroyed even if its move coroutine
-            // is still running.
+            // When every bullet is active, the oldest one is destroyed; its move coroutine stops at
+            // its next step.
             if (bulletList.Count >= maxBulletNum)
             {
                 GameObject.Destroy(bulletList[0]);
@@ -112,7 +112,7 @@ public class BulletPool : MonoBehaviour {
     {
         float timer = 0;
         Vector3 startPos = go.transform.position;
-        while(timer < t)
+        while(go != null && timer < t)
         {
             // Lerp is at most just under 1 on the last frame, so the bullet may turn off before it
             // exactly reaches endPos.
@@ -121,19 +121,19 @@ public class BulletPool : MonoBehaviour {
 
             yield return 1;
         }
-        go.SetActive(false);
+        if (go != null) go.SetActive(false);
     }
 
     IEnumerator MoveBullet(Transform go, float t)
     {
         float timer = 0;
-        while (timer < t)
+        while (go != null && timer < t)
         {
             go.Translate(Vector3.forward * 200* Time.deltaTime);
             timer += Time.deltaTime;
        
             yield return 1;
         }
-        go.gameObject.SetActive(false);
+        if (go != null) go.gameObject.SetActive(false);
     }
 }

@@ -115,14 +115,13 @@ public class GamePanel : PanelBase<GamePanel> {
 
 	IEnumerator ShowHeadShoot() {
 		Color c = Color.white;
-		imgHit.color = c;
+		imgHeadShoot.color = c;
 		c.r = c.g = c.b = 1f;
 		c.a = 0.4f;
 		imgHeadShoot.gameObject.SetActive (true);
 		while(showHeadtime < 1f) {
 			showHeadtime += Time.deltaTime;
-			// Tints imgHit, not imgHeadShoot.
-			imgHit.color = Color.Lerp (Color.white, c, showHeadtime);
+			imgHeadShoot.color = Color.Lerp (Color.white, c, showHeadtime);
 			yield return 1f;
 		}
 		imgHeadShoot.gameObject.SetActive (false);

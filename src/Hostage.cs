@@ -77,9 +77,10 @@ public class Hostage : DamageBase
 
     public override void ApplyDamage(float damage, Vector3 attackDir, Vector3 attackerPos, Transform attacker, bool isPlayer, bool isExplosion)
     {
+        // Death triggers only below zero, so exactly 0 hp survives. Later hits after death do
+        // nothing.
+        if (hp < 0) return;
         hp -= damage;
-        // Death triggers only below zero, so exactly 0 hp survives. Later hits after death call
-        // Dethed again.
         if (hp < 0)
         {
             ani.enabled = false;

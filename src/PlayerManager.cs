@@ -50,7 +50,7 @@ public class PlayerManager
     public int Grenade
     {
         get { return Player.Grenade; }
-        set { Player.Grenade -= 1; }
+        set { Player.Grenade = value; }
     }
 
 

@@ -201,8 +201,8 @@ public class PtManager : MonoBehaviour
         if (timer < bestTimer)
         {
             PlayerPrefs.SetFloat("bestTime", timer);
-            this.enabled = false;
         }
+        this.enabled = false;
         return true;
     }
 }

@@ -89,10 +89,8 @@ public class Sign : MonoBehaviour {
 		}
 		if (signNum < 7) {
 			btnSign.gameObject.SetActive (true);
-			// This test needs a full 24 hours, unlike the calendar-day test in Init and
-			// UpdateTime. A claim made late yesterday shows the countdown path here, and
-			// UpdateTime then turns the button on straight away.
-			if ((DateTime.Now - lastSign).Days >= 1) {
+			// The same calendar-day test as in Init and UpdateTime.
+			if ((DateTime.Now - lastSign).Days > 1 || (DateTime.Now.Day != lastSign.Day || DateTime.Now.Month != lastSign.Month)) {
 				btnSign.gameObject.SetActive (true);
 				selected.gameObject.SetActive (true);
 				// signNum is below 7 here, so it indexes the next unclaimed slot; Geteds needs at
