@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -61,7 +62,7 @@ public class PuzzleTests
         for (int seed = 0; seed < 20; seed++)
         {
             Deal(seed);
-            var order = new System.Collections.Generic.List<int>();
+            var order = new List<int>();
             for (int i = 0; i < 9; i++)
                 if (At(i % 3, i / 3) != null) order.Add(At(i % 3, i / 3).Id);
             int inversions = 0;
